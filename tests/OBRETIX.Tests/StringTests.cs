@@ -26,6 +26,8 @@ public class StringTests
         Assert.Equal("45", "12345".GetLastCharacters(2));
         Assert.Equal("12345", "12345".GetLastCharacters(9));
         Assert.Equal("x", "a[x]b".GetStrBetweenTags("[", "]"));
+        Assert.Equal("x", "]a[x]b".GetStrBetweenTags("[", "]"));
+        Assert.Equal("x", "|x|".GetStrBetweenTags("|", "|"));
         Assert.Equal("isik cigdem unlu", "IŞIK Çiğdem ÜNLÜ".NormalizeStr());
         Assert.Equal("AddressCity", "Address.City".NormalizeKey());
         Assert.Equal("FirstNameX", "first_NAME-x".ToPascalCase());
@@ -37,6 +39,7 @@ public class StringTests
         Assert.Throws<ArgumentNullException>(() => ((string?)null)!.FirstCharToUpper());
         Assert.Throws<ArgumentException>(() => "".FirstCharToUpper());
         Assert.Null("a[x".GetStrBetweenTags("[", "]"));
+        Assert.Null("]a[x".GetStrBetweenTags("[", "]"));
     }
 
     [Fact]

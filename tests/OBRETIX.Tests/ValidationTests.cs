@@ -64,13 +64,13 @@ public class ValidationTests
     }
 
     [Fact]
-    public void AddsLocalizedMessagesToModelStateAfterClearingIt()
+    public void AddsLocalizedMessagesToModelStateAndKeepsBindingErrorsOfAValidResult()
     {
         var modelState = new ModelStateDictionary();
-        modelState.AddModelError("Old", "eski hata");
+        modelState.AddModelError("Age", "The value 'abc' is not valid for Age.");
 
         new ValidationResult().AddToModelState(modelState, Turkish);
-        Assert.Empty(modelState);
+        Assert.False(modelState.IsValid);
 
         Validate().AddToModelState(modelState, Turkish);
         Assert.Equal("Ad soyad en az 3 karakter olmalıdır.", modelState["FullName"]!.Errors.Single().ErrorMessage);

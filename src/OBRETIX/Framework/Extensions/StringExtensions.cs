@@ -86,15 +86,17 @@ public static class StringExtensions
     }
 
     /// <summary>
-    /// Returns the text after the first startTag, up to the first endTag. For example, "a[x]b" with
-    /// "[" and "]" gives "x". Null comes back when either tag is absent.
+    /// Returns the text after the first startTag, up to the first endTag that follows it. For
+    /// example, "a[x]b" with "[" and "]" gives "x". Null comes back when either tag is absent or no
+    /// endTag follows the startTag.
     /// </summary>
     public static string? GetStrBetweenTags(this string value, string startTag, string endTag)
     {
         if (value.Contains(startTag) && value.Contains(endTag))
         {
             int start = value.IndexOf(startTag) + startTag.Length;
-            return value.Substring(start, value.IndexOf(endTag) - start);
+            int end = value.IndexOf(endTag, start);
+            return end < 0 ? null : value.Substring(start, end - start);
         }
         return null;
     }

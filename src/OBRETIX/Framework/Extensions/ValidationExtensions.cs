@@ -92,11 +92,11 @@ public static class ValidationExtensions
 
     public static void AddToModelState(this ValidationResult result, ModelStateDictionary modelState, ILocalizator localizator)
     {
-        // This clears model state before checking the result, so earlier entries, including
-        // model-binding errors, are removed even when validation passed.
-        modelState.Clear();
+        // A result with no errors leaves model state as it is, model-binding errors included.
+        // Otherwise earlier entries are cleared before the localized messages go in.
         if (result?.Errors is null || result.Errors.Count == 0)
             return;
+        modelState.Clear();
 
         foreach (var error in result.Errors)
         {
