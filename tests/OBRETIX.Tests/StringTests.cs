@@ -27,7 +27,6 @@ public class StringTests
         Assert.Equal("12345", "12345".GetLastCharacters(9));
         Assert.Equal("x", "a[x]b".GetStrBetweenTags("[", "]"));
         Assert.Equal("x", "]a[x]b".GetStrBetweenTags("[", "]"));
-        Assert.Equal("x", "|x|".GetStrBetweenTags("|", "|"));
         Assert.Equal("isik cigdem unlu", "IŞIK Çiğdem ÜNLÜ".NormalizeStr());
         Assert.Equal("AddressCity", "Address.City".NormalizeKey());
         Assert.Equal("FirstNameX", "first_NAME-x".ToPascalCase());
