@@ -4,7 +4,6 @@
  */
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Extensions;
-using Microsoft.AspNetCore.Routing;
 
 namespace OBRETIX.Framework.Extensions;
 
@@ -13,7 +12,7 @@ public static class UrlExtension
     public static string GetBaseUrl(this HttpContext httpContext) => $"{httpContext.Request.Scheme}://{httpContext.Request.Host}";
 
     /// <summary>
-    /// Determines if this is Post back and a refersh.
+    /// Determines if this is a post back and a refresh.
     /// </summary>
     public static bool IsPostBack(this HttpRequest request)
     {
