@@ -142,7 +142,7 @@ public static class StringExtensions
 
     public static string NormalizeForComparison(string value)
     {
-        // 'ı' → 'i', 'İ' → 'i': Türkçe yazım varyasyonlarını normalize et
+        // 'ı' → 'i', 'İ' → 'I': folds Turkish spelling variants; the lowercasing below makes both 'i'.
         var normalizedI = value.Replace('ı', 'i').Replace('İ', 'I');
         // FormD splits accented letters into a base letter plus non-spacing marks. The loop drops
         // those marks, along with punctuation and spaces, so "Şule Öz" becomes "suleoz".
